@@ -417,9 +417,9 @@ public class frmFreeDB : Form
         }
     }
 
-    private CSFreeDB.FreeDB _FreeDB1;
+    private CSFreeDBLib.FreeDB _FreeDB1;
 
-    internal virtual CSFreeDB.FreeDB FreeDB1
+    internal virtual CSFreeDBLib.FreeDB FreeDB1
     {
         get
         {
