@@ -880,7 +880,10 @@ public class frmFreeDB : Form
     private void FreeDB1_FreeDBTracks(object sender, CSFreeDBLib.FreeDB.TrackInfo e)
     {
         Console.WriteLine(e.TrackName);
-        lstTracks.Items[e.TrackNumber - 1].SubItems[1].Text = e.TrackName;
+        if (e.TrackNumber <= lstTracks.Items.Count)
+        {
+            lstTracks.Items[e.TrackNumber - 1].SubItems[1].Text = e.TrackName;
+        }
     }
 
     private void btnOpen_Click(object sender, EventArgs e)
@@ -952,7 +955,10 @@ public class frmFreeDB : Form
         int i = 0;
         foreach (var trackName in FreeDB1.GetFreeDBInfoAsync(cboDevice.SelectedIndex).FreeDBTracksInfo)
         {
-            lstTracks.Items[i].SubItems[1].Text = trackName.ToString();
+            if (i < lstTracks.Items.Count)
+            {
+                lstTracks.Items[i].SubItems[1].Text = trackName.ToString();
+            }
             i = i + 1;
         }
 

@@ -130,6 +130,18 @@ public class FormTests : IDisposable
     }
 
     [Fact]
+    public void LoadFreeDB_AfterOpenAndCloseClearedTheList_StillShowsTheAlbum()
+    {
+        Click("btnOpen");
+        Click("btnClose");
+        Click("cmdLoadFreeDB");
+        Assert.Equal("Done.", Status);
+        Click("cmdLoadFreeDBAsync");
+        Assert.Empty(Tracks.Items);
+        Assert.Equal("DiscID: 3c052205", Find<Label>("lblAlbumDiscID").Text);
+    }
+
+    [Fact]
     public void UnknownDisc_ShowsTheLookupError()
     {
         Find<ComboBox>("cboDevice").SelectedIndex = 2;
