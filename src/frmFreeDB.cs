@@ -8,7 +8,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Object = System.Object;
 
 [DesignerGenerated()]
 public class frmFreeDB : Form
