@@ -913,7 +913,6 @@ public class frmFreeDB : Form
         lstTracks.Items.Clear();
 
         string[] items = new string[6];
-        ListViewItem lv;
         foreach (var track in FreeDB1.GetTracks(cboDevice.SelectedIndex))
         {
             items[0] = track.TrackNumber.ToString();
@@ -922,8 +921,7 @@ public class frmFreeDB : Form
             items[3] = track.TrackBytes.ToString();
             items[4] = track.TrackType;
             items[5] = track.TrackFile;
-            lv = new ListViewItem(items);
-            lstTracks.Items.Add(lv);
+            lstTracks.Items.Add(new ListViewItem(items));
         }
 
         if (lstTracks.Items.Count > 0)
